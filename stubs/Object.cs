@@ -33,6 +33,10 @@ namespace UnityEngine
             => (T)Copy(original, position, rotation);
         public static void Destroy(Object obj, float t = 0f) => Host.Destroy(obj, t);
 
+        // Host: the live components of a type in the scene.
+        public static T[] FindObjectsOfType<T>() where T : Component
+            => Host.objects.FindAll(g => g.live).ConvertAll(g => g.GetComponent<T>()).FindAll(c => c != null).ToArray();
+
         public static void DontDestroyOnLoad(Object target)
         {
             if (target == null) throw new ArgumentNullException(nameof(target));
@@ -76,7 +80,7 @@ namespace UnityEngine
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (var type = from.GetType(); type != typeof(Component); type = type.BaseType)
                 foreach (var field in type.GetFields(flags))
-                    if (!field.IsNotSerialized && (field.IsPublic || type.Assembly == typeof(Object).Assembly))
+                    if (!field.IsDefined(typeof(NonSerializedAttribute)) && (field.IsPublic || type.Assembly == typeof(Object).Assembly))
                         field.SetValue(to, CopyValue(field.GetValue(from), copies));
         }
 
