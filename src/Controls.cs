@@ -499,9 +499,9 @@ public class Controls : MonoBehaviour {
         int targetlevelrange = UnityEngine.Random.Range(1, 16);
         // Gold gained is 1..15 plus levelexp times a random 1..199, rounded.
         Globals.GetComponent<Globals>().gold = Globals.GetComponent<Globals>().gold + targetlevelrange + Mathf.RoundToInt(Globals.GetComponent<Globals>().levelexp * (variablelevel));
-        popuptext.GetComponent<TextMesh>().text = "+" + Mathf.RoundToInt(targetlevelrange + Globals.GetComponent<Globals>().targetgold / variablelevel);
+        popuptext.GetComponent<TextMesh>().text = "+" + (targetlevelrange + Mathf.RoundToInt(Globals.GetComponent<Globals>().levelexp * (variablelevel)));
         popuptext.GetComponent<TextMesh>().color = Color.yellow;
-        popuptextoutline.GetComponent<TextMesh>().text = "+" + Mathf.RoundToInt(targetlevelrange + Globals.GetComponent<Globals>().targetgold / variablelevel);
+        popuptextoutline.GetComponent<TextMesh>().text = "+" + (targetlevelrange + Mathf.RoundToInt(Globals.GetComponent<Globals>().levelexp * (variablelevel)));
         Color color = popuptextoutline.GetComponent<TextMesh>().color;
         color.r = 0.8f;
         color.b = 0f;

@@ -260,7 +260,7 @@ public class Main : MonoBehaviour {
 		if (Globals.GetComponent<Globals> ().stealamount >= 90 && PlayerPrefs.GetInt ("placeholderachievement1") == 0) {
 			bool uhh = true;
 			if (uhh == true) {
-				Globals.GetComponent<Globals> ().steal = 20;
+				Globals.GetComponent<Globals> ().steal = 15;
 				PlayerPrefs.SetInt ("placeholderachievement1", 1);
 				GameObject.Find ("grid (1)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
@@ -273,7 +273,7 @@ public class Main : MonoBehaviour {
 		if (Globals.GetComponent<Globals> ().stealamount >= 120 && PlayerPrefs.GetInt ("placeholderachievement2") == 0) {
 			bool uhh = true;
 			if (uhh == true) {
-				Globals.GetComponent<Globals> ().steal = 40;
+				Globals.GetComponent<Globals> ().steal = 20;
 				PlayerPrefs.SetInt ("placeholderachievement2", 1);
 				GameObject.Find ("grid (2)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
@@ -286,7 +286,7 @@ public class Main : MonoBehaviour {
 		if (Globals.GetComponent<Globals> ().critamount >= 5 && PlayerPrefs.GetInt ("placeholderachievement3") == 0) {
 			bool uhh = true;
 			if (uhh == true) {
-				Globals.GetComponent<Globals> ().sneakattack = 10;
+				Globals.GetComponent<Globals> ().sneakattack = 15;
 				PlayerPrefs.SetInt ("placeholderachievement3", 1);
 				GameObject.Find ("grid (5)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
@@ -298,7 +298,7 @@ public class Main : MonoBehaviour {
 		if (Globals.GetComponent<Globals> ().critamount >= 15 && PlayerPrefs.GetInt ("placeholderachievement4") == 0) {
 			bool uhh = true;
 			if (uhh == true) {
-				Globals.GetComponent<Globals> ().sneakattack = 15;
+				Globals.GetComponent<Globals> ().sneakattack = 20;
 				PlayerPrefs.SetInt ("placeholderachievement4", 1);
 				GameObject.Find ("grid (4)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
@@ -310,7 +310,7 @@ public class Main : MonoBehaviour {
 		if (Globals.GetComponent<Globals> ().critamount >= 20 && PlayerPrefs.GetInt ("placeholderachievement5") == 0) {
 			bool uhh = true;
 			if (uhh == true) {
-				Globals.GetComponent<Globals> ().sneakattack = 20;
+				Globals.GetComponent<Globals> ().sneakattack = 25;
 				PlayerPrefs.SetInt ("placeholderachievement5", 1);
 				GameObject.Find ("grid (3)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
