@@ -253,7 +253,7 @@ public class Main : MonoBehaviour {
 				// A value of 100.0 reports the achievement as complete. The callback ignores the
 				// result. The saved flag above is already set whatever the outcome, so this report
 				// is not sent again for this save.
-				Social.ReportProgress("ACHIEVEMENT_ID_STEAL_1", 100.0, (bool success) => {
+				Social.ReportProgress(ThiefPrincessTest.achievement_thief, 100.0, (bool success) => {
 				});
 			}
 		}
@@ -266,7 +266,7 @@ public class Main : MonoBehaviour {
 				talentscaleup ();
 
 
-				Social.ReportProgress("ACHIEVEMENT_ID_STEAL_2", 100.0, (bool success) => {
+				Social.ReportProgress(ThiefPrincessTest.achievement_thief_2, 100.0, (bool success) => {
 				});
 			}
 		}
@@ -279,7 +279,7 @@ public class Main : MonoBehaviour {
 				talentscaleup ();
 
 
-				Social.ReportProgress("ACHIEVEMENT_ID_STEAL_3", 100.0, (bool success) => {
+				Social.ReportProgress(ThiefPrincessTest.achievement_thief_3, 100.0, (bool success) => {
 				});
 			}
 		}
@@ -291,7 +291,7 @@ public class Main : MonoBehaviour {
 				GameObject.Find ("grid (5)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
 
-				Social.ReportProgress("ACHIEVEMENT_ID_CRIT_1", 100.0, (bool success) => {
+				Social.ReportProgress(ThiefPrincessTest.achievement_critical, 100.0, (bool success) => {
 				});
 			}
 		}
@@ -303,7 +303,7 @@ public class Main : MonoBehaviour {
 				GameObject.Find ("grid (4)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
 
-				Social.ReportProgress("ACHIEVEMENT_ID_CRIT_2", 100.0, (bool success) => {
+				Social.ReportProgress(ThiefPrincessTest.achievement_critical_2, 100.0, (bool success) => {
 				});
 			}
 		}
@@ -315,7 +315,7 @@ public class Main : MonoBehaviour {
 				GameObject.Find ("grid (3)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
 
-				Social.ReportProgress("ACHIEVEMENT_ID_CRIT_3", 100.0, (bool success) => {
+				Social.ReportProgress(ThiefPrincessTest.achievement_critical_3, 100.0, (bool success) => {
 				});
 			}
 		}
@@ -327,7 +327,7 @@ public class Main : MonoBehaviour {
 				GameObject.Find ("grid (6)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
 
-				Social.ReportProgress("ACHIEVEMENT_ID_DODGE_1", 100.0, (bool success) => {
+				Social.ReportProgress(ThiefPrincessTest.achievement_dodge, 100.0, (bool success) => {
 				});
 			}
 		}
@@ -339,7 +339,7 @@ public class Main : MonoBehaviour {
 				GameObject.Find ("grid (7)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
 
-				Social.ReportProgress("ACHIEVEMENT_ID_DODGE_2", 100.0, (bool success) => {
+				Social.ReportProgress(ThiefPrincessTest.achievement_dodge_2, 100.0, (bool success) => {
 				});
 			}
 		}
@@ -351,32 +351,32 @@ public class Main : MonoBehaviour {
 				GameObject.Find ("grid (8)").GetComponent<Image> ().color  = Color.white;
 				talentscaleup ();
 
-				Social.ReportProgress("ACHIEVEMENT_ID_DODGE_3", 100.0, (bool success) => {
+				Social.ReportProgress(ThiefPrincessTest.achievement_dodge_3, 100.0, (bool success) => {
 				});
 			}
 		}
 
 		// The saved flag is set right after the report, so this runs at most once per save.
 		if (PlayerPrefs.GetInt ("allitems") == 1 && PlayerPrefs.GetInt ("allitemsachievement") != 1) {
-			Social.ReportProgress("ACHIEVEMENT_ID_ALL_ITEMS", 100.0, (bool success) => {
+			Social.ReportProgress(ThiefPrincessTest.achievement_all_items, 100.0, (bool success) => {
 			});
 			PlayerPrefs.SetInt ("allitemsachievement", 1);
 		}
 		// All four boss flags must equal 1. If any of these keys is missing, PlayerPrefs returns 0
 		// and the achievement stays locked.
 		if (PlayerPrefs.GetInt ("skeletonboss") == 1 && PlayerPrefs.GetInt ("frogboss") == 1 && PlayerPrefs.GetInt ("jellyboss") == 1 && PlayerPrefs.GetInt ("wrathboss") == 1 && PlayerPrefs.GetInt ("bossachievement") != 1) {
-			Social.ReportProgress("ACHIEVEMENT_ID_ALL_BOSSES", 100.0, (bool success) => {
+			Social.ReportProgress(ThiefPrincessTest.achievement_all_boss_killed, 100.0, (bool success) => {
 			});
 			PlayerPrefs.SetInt ("bossachievement", 1);
 		}
 		// goldhag is read as a float, so the threshold is compared as a float value.
 		if (Globals.GetComponent<Globals> ().goldhag >= 13107485 && PlayerPrefs.GetInt ("halfwayachievement") != 1) {
-			Social.ReportProgress("ACHIEVEMENT_ID_HALFWAY", 100.0, (bool success) => {
+			Social.ReportProgress(ThiefPrincessTest.achievement_halfway, 100.0, (bool success) => {
 			});
 			PlayerPrefs.SetInt ("halfwayachievement", 1);
 		}
 		if (PlayerPrefs.GetInt ("win") == 1 && PlayerPrefs.GetInt ("winachievement") != 1) {
-			Social.ReportProgress("ACHIEVEMENT_ID_WIN", 100.0, (bool success) => {
+			Social.ReportProgress(ThiefPrincessTest.achievement_won, 100.0, (bool success) => {
 			});
 			PlayerPrefs.SetInt ("winachievement", 1);
 		}
