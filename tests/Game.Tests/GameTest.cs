@@ -77,19 +77,17 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	// Seeds Random so that, of the next two rolls of 0 to 99, the second is the given one: the
-	// first is the steal check of a bump, the second the loot roll.
-	protected static void SecondRoll (int roll)
+	// Seeds Random with the first seed whose rolls pass the check.
+	protected static void Seed (Func<System.Random, bool> rolls)
 	{
 		int seed = 0;
-		while (true) {
-			var generator = new System.Random (seed);
-			generator.Next (0, 100);
-			if (generator.Next (0, 100) == roll) {
-				break;
-			}
+		while (!rolls (new System.Random (seed))) {
 			seed++;
 		}
 		UnityEngine.Random.InitState (seed);
 	}
+
+	// Of the next two rolls of 0 to 99, the second is the one given: the first is the steal check
+	// of a bump, the second the loot roll.
+	protected static void SecondRoll (int roll) => Seed (g => g.Next (0, 100) >= 0 && g.Next (0, 100) == roll);
 }
