@@ -65,4 +65,13 @@ public class HagTests : GameTest
 		Assert.Contains ("Social.ReportProgress ACHIEVEMENT_WON_ID 100", Output);
 		Assert.Equal (1, PlayerPrefs.GetInt ("winachievement"));
 	}
+
+	[Fact]
+	public void The_win_flag_takes_the_player_back_to_Main ()
+	{
+		Start ("level1", "win", 1);
+		Assert.Equal (0, PlayerPrefs.GetInt ("win"));
+		Wait (1);
+		Assert.Equal ("Main", Scene);
+	}
 }
