@@ -22,14 +22,4 @@ public class ItemTests : GameTest
 		Assert.Equal (1f, Scale ("life_bg (1)"));
 		Assert.Equal (1f, Scale ("heart"));
 	}
-
-	[Fact]
-	public void Without_items_the_HUD_slots_stay_empty_and_the_fourth_life_is_hidden ()
-	{
-		Start ("level1");
-		Assert.Null (Find ("daggerui").GetComponent<Image> ().overrideSprite);
-		Assert.Equal (0f, Scale ("life_bg (1)"));
-		Assert.Equal (0f, Scale ("heart"));
-		Assert.Equal ("Steal 5%", Hud ("Stat1"));
-	}
 }

@@ -33,6 +33,8 @@ public class StartTests : GameTest
 		Assert.Equal ("x3", Hud ("poison"));
 		Assert.Equal ("x1", Hud ("invisamount"));
 		Assert.Equal (new[] { 0f, 1, 1, 0 }, new[] { Scale ("Life"), Scale ("Life (1)"), Scale ("Life (2)"), Scale ("Life (3)") });
+		// Without the heart item the fourth life's slot is hidden.
+		Assert.Equal (0f, Scale ("life_bg (1)"));
 		// The player, the camera and the music are spawned.
 		Assert.NotNull (Find ("Main Camera(Clone)"));
 		Assert.True (Find ("level1songsource(Clone)").GetComponent<AudioSource> ().isPlaying);
