@@ -67,7 +67,7 @@ namespace UnityEngine
             copies[source] = copy;
             foreach (var c in source.components)
                 copies[c] = copy.Attach((Component)Activator.CreateInstance(c.GetType(), true));
-            if (parent != null) copy.transform.Adopt(parent, copy.transform.children.Count);
+            if (parent != null) copy.transform.Adopt(parent);
             foreach (var child in source.transform.children.ToArray())
                 CopyTree(child.gameObject, copy.transform, copies);
             return copy;
@@ -209,18 +209,18 @@ namespace UnityEngine
         public void SetParent(Transform parent, bool worldPositionStays = true)
         {
             var world = position;
-            Adopt(parent, parent == null ? 0 : parent.children.Count);
+            Adopt(parent);
             if (worldPositionStays) position = world;
         }
 
-        internal void Adopt(Transform parent, int index)
+        internal void Adopt(Transform parent, bool first = false)
         {
             parentTransform?.children.Remove(this);
             parentTransform = parent;
-            parent?.children.Insert(index, this);
+            parent?.children.Insert(first ? 0 : parent.children.Count, this);
         }
 
-        public void SetAsFirstSibling() => Adopt(parentTransform, 0);
+        public void SetAsFirstSibling() => Adopt(parentTransform, true);
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 
