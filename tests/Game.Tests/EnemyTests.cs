@@ -3,14 +3,6 @@ using Xunit;
 
 public class EnemyTests : GameTest
 {
-	// Hands the enemies a turn in which the one given moves.
-	static void EnemyTurn (Enemy_v2 enemy)
-	{
-		enemy.turn = enemy.enemytype + 1;
-		Globals.enemyTurn = true;
-		Wait (1);
-	}
-
 	[Fact]
 	public void Enemies_chase_a_seen_player_and_attack_against_the_dodge_chance ()
 	{

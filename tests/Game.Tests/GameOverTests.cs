@@ -12,9 +12,7 @@ public class GameOverTests : GameTest
 		var enemy = EnemyAt (1, 0);
 		Player.unstealth ();
 		Globals.dodge = 0;
-		enemy.turn = 1001;
-		Globals.enemyTurn = true;
-		Wait (1);
+		EnemyTurn (enemy);
 
 		Assert.Equal (0, Player.health);
 		Assert.Equal (0f, Scale ("Life (2)"));

@@ -77,6 +77,14 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	// Hands the enemies a turn in which the one given moves.
+	protected static void EnemyTurn (Enemy_v2 enemy)
+	{
+		enemy.turn = enemy.enemytype + 1;
+		Globals.enemyTurn = true;
+		Wait (1);
+	}
+
 	// Seeds Random with the first seed whose rolls pass the check.
 	protected static void Seed (Func<System.Random, bool> rolls)
 	{
