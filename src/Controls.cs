@@ -412,11 +412,11 @@ public class Controls : MonoBehaviour {
     {
         if (newfading == 1)
         {
-            // Mode 1 fades the material alpha toward aValue over aTime seconds; mode 2 snaps it
-            // back to full.
+            // Mode 1 fades the material alpha toward aValue over aTime seconds while fading is
+            // set; mode 2 snaps it back to full.
             Color currentamount = transform.GetComponent<SpriteRenderer>().material.color;
             float alpha = currentamount.a;
-            if (fading = true)
+            if (fading == true)
             {
                 for (float t = 0.0f; t < 1.0f; t += Time.deltaTime / aTime)
                 {
@@ -510,8 +510,11 @@ public class Controls : MonoBehaviour {
         Instantiate(coin, new Vector3(transform.position.x - 7, transform.position.y + 20, transform.position.z), transform.rotation);
         Instantiate(popuptextoutline, new Vector3(transform.position.x, transform.position.y + 24, transform.position.z), transform.rotation);
         Instantiate(popuptext, new Vector3(transform.position.x, transform.position.y + 24, transform.position.z), transform.rotation);
-        collidedEnemy.GetComponent<SpriteRenderer>().material = collidedEnemy.GetComponent<Enemy_v2>().Goldflash;
-        collidedEnemy.GetComponent<SpriteRenderer>().material.SetFloat("_GoldFlash", 1);
+        if (collidedEnemy)
+        {
+            collidedEnemy.GetComponent<SpriteRenderer>().material = collidedEnemy.GetComponent<Enemy_v2>().Goldflash;
+            collidedEnemy.GetComponent<SpriteRenderer>().material.SetFloat("_GoldFlash", 1);
+        }
     }
 
     public void poisoncode()
@@ -948,9 +951,9 @@ public class Controls : MonoBehaviour {
         yield return new WaitForSeconds(1f);
         // This keeps the music source alive across the load of Main, where its clip is switched to
         // itemlevelclip.
-        DontDestroyOnLoad(GameObject.Find("level1songsource(Clone)"));
         if (GameObject.Find("level1songsource(Clone)"))
         {
+            DontDestroyOnLoad(GameObject.Find("level1songsource(Clone)"));
             GameObject.Find("level1songsource(Clone)").GetComponent<AudioSource>().clip = GameObject.Find("Spawns").GetComponent<SpawnPlayer>().itemlevelclip;
             if (!audioplay)
             {
@@ -1184,10 +1187,10 @@ public class Controls : MonoBehaviour {
 		if (blockedDown) {
 			Debug.DrawLine (new Vector3 (transform.position.x, transform.position.y - 8, transform.position.z), new Vector3 (transform.position.x, transform.position.y - 24, transform.position.z), Color.blue);
 		}
-			// MoveTowards lands exactly on its target, so exact equality on either axis ends the
-			// step. The player's step is then over and the turn passes to the enemies.
-			if(transform.position == new Vector3(Target,transform.position.y,transform.position.z) && move || 
-			   transform.position == new Vector3(transform.position.x,Target,transform.position.z) && move){
+			// MoveTowards lands exactly on its target, so exact equality on the facing's axis ends
+			// the step. The player's step is then over and the turn passes to the enemies.
+			if((faceing == "left" || faceing == "right") && transform.position == new Vector3(Target,transform.position.y,transform.position.z) && move || 
+			   (faceing == "up" || faceing == "down") && transform.position == new Vector3(transform.position.x,Target,transform.position.z) && move){
 				orginalPos = transform.position;
 				move = false;
 	            Globals.GetComponent<Globals>().enemyTurn = true;

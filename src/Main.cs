@@ -227,7 +227,7 @@ public class Main : MonoBehaviour {
 		// until it does. Clearing newgame at the end makes the starting kit apply only once.
 		// Poison and invis are written to both Globals and PlayerPrefs so the next Start reloads
 		// the same counts.
-		if (PlayerPrefs.GetInt ("newgame") == 1) {
+		if (PlayerPrefs.GetInt ("newgame") == 1 && GameObject.Find ("player(Clone)")) {
 			GameObject.Find ("player(Clone)").GetComponent<Controls> ().health = 2;
 			Globals.GetComponent<Globals> ().poison = 3;
 			Globals.GetComponent<Globals> ().invispotion = 1;

@@ -127,7 +127,8 @@ public class PickupTreasure : MonoBehaviour
                 }
             }
 
-            // Entering the trigger twice starts the coroutine twice.
+            // The treasure pays once: a second contact before the load finds the trigger off.
+            GetComponent<Collider2D>().enabled = false;
             StartCoroutine("animationwaittime");
         }
     }

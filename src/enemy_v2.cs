@@ -315,6 +315,7 @@ public class Enemy_v2 : MonoBehaviour {
 				GameObject win = Instantiate(youwin) as GameObject;
 				win.transform.SetParent(GameObject.Find("GuiCanvas").transform, false);
 				GameObject.Find("hagbossintro(Clone)").GetComponent<AudioSource>().clip = GameObject.Find("Spawns").GetComponent<SpawnPlayer>().win;
+				GameObject.Find("hagbossintro(Clone)").GetComponent<AudioSource>().Play();
 				PlayerPrefs.SetInt("win",1);
 				PlayerPrefs.SetInt("coins",0);
 				PlayerPrefs.SetInt("goldhag",0);

@@ -13,13 +13,12 @@ using Xunit;
 
 /// <summary>
 /// Starts each test from an empty world and empty PlayerPrefs, builds the scenes with the example's
-/// own scene code, and fails a test whose frames print an exception unless it expects one.
+/// own scene code, and fails a test whose frames print an exception.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
 	readonly StringWriter output = new StringWriter ();
 	readonly TextWriter console = Console.Out;
-	protected bool exceptionExpected;
 
 	protected GameTest ()
 	{
@@ -33,9 +32,7 @@ public abstract class GameTest : IDisposable
 	public void Dispose ()
 	{
 		Console.SetOut (console);
-		if (!exceptionExpected) {
-			Assert.DoesNotContain ("Exception", output.ToString ());
-		}
+		Assert.DoesNotContain ("Exception", output.ToString ());
 	}
 
 	protected string Output => output.ToString ();

@@ -14,14 +14,11 @@ public class KeyTests : GameTest
 		Assert.InRange (Globals.gold, 1001, 1199);
 		Assert.Contains ("+" + (Globals.gold - 1000), Popups);
 
-		// v and h run the steal's gold and loot code, which then reaches for the enemy that no
-		// steal touched, and the console shows the exception.
-		exceptionExpected = true;
+		// v and h run the steal's gold and loot code with no enemy touched.
 		int gold = Globals.gold;
 		Run ("v");
 		Assert.InRange (Globals.gold - gold, 2, 214);
 		Assert.Contains ("+" + (Globals.gold - gold), Popups);
-		Assert.Contains ("NullReferenceException", Output);
 
 		Globals.poison = 1;
 		Seed (g => g.Next (0, 100) == 5);

@@ -25,5 +25,10 @@ public class MovingTests : GameTest
 		Run ("tap 100 136");
 		Assert.Equal (Scenes.Tile (-1, 1), Player.transform.position);
 		Assert.Equal ("left", Player.faceing);
+
+		// A step ends on its own axis only, also where x equals the target y.
+		Player.transform.position = new Vector3 (-56, -40, 0);
+		Run ("down");
+		Assert.Equal (new Vector3 (-56, -56, 0), Player.transform.position);
 	}
 }

@@ -26,6 +26,26 @@ public class TreasureTests : GameTest
 	}
 
 	[Fact]
+	public void The_treasure_pays_once_when_the_player_steps_off_and_back_before_the_load ()
+	{
+		Start ("level1", "newgame", 0, "health", 3);
+		Run ("down");
+		int gold = Globals.gold;
+		// A button's pointer up frees the movement that the treasure stopped.
+		Globals.nomove ();
+		Wait (0.4f);
+		foreach (var key in new[] { "up", "down" }) {
+			Input.held.Add (key);
+			Host.Frame ();
+			Input.held.Clear ();
+			Wait (0.4f);
+		}
+		Assert.Equal (gold, Globals.gold);
+		Assert.Equal (1, Count ("prize(Clone)"));
+		Assert.Equal (Scenes.Tile (0, -1), Player.transform.position);
+	}
+
+	[Fact]
 	public void The_boss_coin_pays_gold_once ()
 	{
 		Start ("level1");
