@@ -934,7 +934,7 @@ public class Controls : MonoBehaviour {
     {
         GameObject objectsoftheworld = Instantiate(gameovereffect, new Vector3(GameObject.Find("GameOver").gameObject.transform.position.x, GameObject.Find("GameOver").gameObject.transform.position.y,
             GameObject.Find("GameOver").gameObject.transform.position.z),
-            GameObject.Find("GameOver").gameObject.transform.rotation) as GameObject;
+            GameObject.Find("GameOver").gameObject.transform.rotation);
         objectsoftheworld.transform.SetParent(GameObject.Find("GuiCanvas").transform, true);
         // Moving the copy to the first sibling draws it behind the rest of the GUI canvas.
         objectsoftheworld.transform.SetAsFirstSibling();

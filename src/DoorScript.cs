@@ -30,7 +30,7 @@ public class DoorScript : MonoBehaviour {
 	}
 	IEnumerator lightnings() {
 		// Spawn in Lightning Strike
-		yield return new WaitForSeconds ((float)0.2);
+		yield return new WaitForSeconds (0.2f);
 		Globals.GetComponent<Globals> ().move ();
 
 		// Only one lightning is spawned at a time; the name match relies on Unity's "(Clone)"
@@ -41,7 +41,7 @@ public class DoorScript : MonoBehaviour {
 			GetComponent<CameraShake> ().addShake (10);
 
 		}
-		yield return new WaitForSeconds ((float)1);
+		yield return new WaitForSeconds (1);
 		// Destroys whichever lightning clone exists, including one spawned by another script.
 		Destroy (GameObject.Find ("lightning(Clone)"));
 
@@ -49,10 +49,10 @@ public class DoorScript : MonoBehaviour {
 		// clears it.
 		Instantiate (beam, new Vector3 (GameObject.Find ("player(Clone)").transform.position.x, GameObject.Find ("player(Clone)").transform.position.y - 10, transform.position.z), transform.rotation);
 		GetComponent<CameraShake> ().addShake (1);
-		yield return new WaitForSeconds ((float)(0.25));
+		yield return new WaitForSeconds (0.25f);
 	}
 	IEnumerator door() {
-		yield return new WaitForSeconds ((float)(0.25));
+		yield return new WaitForSeconds (0.25f);
 		// The camera object is a spawned clone, which is why the wait comes before this lookup.
 		camera = GameObject.Find ("Main Camera(Clone)").GetComponent<Camera>();
 	}
@@ -62,7 +62,7 @@ public class DoorScript : MonoBehaviour {
 	IEnumerator waittime1 () {
 		// The 1.45 second delay outlasts the lightning sequence (0.2 + 1 + 0.25 = 1.45), so the
 		// effect finishes before the scene changes.
-		yield return new WaitForSeconds ((float)1.45);
+		yield return new WaitForSeconds (1.45f);
 		destroyall ();
 		// Random.Range with ints excludes the maximum, so this picks build index 2 to 11; index 12
 		// is reached only through waittime4.
@@ -70,13 +70,13 @@ public class DoorScript : MonoBehaviour {
 	}
 
 	IEnumerator waittime2 () {
-		yield return new WaitForSeconds ((float)1.45);
+		yield return new WaitForSeconds (1.45f);
 		destroyall ();
 		SceneManager.LoadScene ("tutorial");
 	}
 		
 	IEnumerator waittime4 () {
-		yield return new WaitForSeconds ((float)1.45);
+		yield return new WaitForSeconds (1.45f);
 		// Load the item level when a random number between 0 and 99 is less than 50
 		if (50 > UnityEngine.Random.Range(0, 100)) {
 			print ("itemlevel");

@@ -266,7 +266,7 @@ public class Hag : MonoBehaviour {
 
 		}
 		//Wait 1 second
-		yield return new WaitForSeconds ((float)1);
+		yield return new WaitForSeconds (1);
 		// Destroy the lightning
 		Destroy (GameObject.Find ("lightning(Clone)"));
 		// Unlike the door, no second beam is spawned if one already exists.
@@ -276,7 +276,7 @@ public class Hag : MonoBehaviour {
 		// Add a shake from the camerashake add method at 1 frame.Increments
 		GetComponent<CameraShake> ().addShake (1);
 		// Wait 0.2 Seconds
-		yield return new WaitForSeconds ((float)(0.2));
+		yield return new WaitForSeconds (0.2f);
 		// Set a Player Preference Mainlightning to 1
 		PlayerPrefs.SetInt ("mainlightning", 1);
 		destroyall ();
@@ -293,7 +293,7 @@ public class Hag : MonoBehaviour {
 			if (convertgold == 1) {
 				// For example, targetgold 100 gives a step of 2 coins per frame. The step can
 				// overshoot the threshold by up to step minus 1 coins.
-				convertgold = Mathf.RoundToInt (Globals.GetComponent<Globals> ().targetgold * (float)(0.01f) + 1.0f);
+				convertgold = Mathf.RoundToInt (Globals.GetComponent<Globals> ().targetgold * 0.01f + 1.0f);
 			}
 			Globals.GetComponent<Globals> ().gold = Globals.GetComponent<Globals> ().gold - convertgold;
 			Globals.GetComponent<Globals> ().goldhag = Globals.GetComponent<Globals> ().goldhag + convertgold;

@@ -113,7 +113,7 @@ public class Enemy_v2 : MonoBehaviour {
 				GameObject.Find("player(Clone)").GetComponent<SpriteRenderer>().material.SetFloat("_RedFlash",1f);
 				if(this.name == "Hag(Clone)")
 				{
-					lightningb = Instantiate(GameObject.Find("player(Clone)").GetComponent<Controls>().lightning, new Vector3(GameObject.Find("player(Clone)").transform.position.x, GameObject.Find("player(Clone)").transform.position.y, GameObject.Find("player(Clone)").transform.position.z), GameObject.Find("player(Clone)").transform.rotation) as GameObject;
+					lightningb = Instantiate(GameObject.Find("player(Clone)").GetComponent<Controls>().lightning, new Vector3(GameObject.Find("player(Clone)").transform.position.x, GameObject.Find("player(Clone)").transform.position.y, GameObject.Find("player(Clone)").transform.position.z), GameObject.Find("player(Clone)").transform.rotation);
 					Destroy(lightningb, 0.5f);
 				}
 				
@@ -312,7 +312,7 @@ public class Enemy_v2 : MonoBehaviour {
 			// and goldhag.
 			if(this.name == "Hag(Clone)")
 			{
-				GameObject win = Instantiate(youwin) as GameObject;
+				GameObject win = Instantiate(youwin);
 				win.transform.SetParent(GameObject.Find("GuiCanvas").transform, false);
 				GameObject.Find("hagbossintro(Clone)").GetComponent<AudioSource>().clip = GameObject.Find("Spawns").GetComponent<SpawnPlayer>().win;
 				GameObject.Find("hagbossintro(Clone)").GetComponent<AudioSource>().Play();
