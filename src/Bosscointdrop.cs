@@ -21,11 +21,9 @@ public class Bosscointdrop : MonoBehaviour
         print("collided");
         if (other.tag == "Player")
         {
-            int value = 0;
             // Integer Range excludes the upper bound, so value is 256 to 511.
-            value = UnityEngine.Random.Range(256, 512);
-            // Reward is levelexp times value, rounded; with levelexp 1.5 and value 300 this adds
-            // 450 gold.
+            int value = UnityEngine.Random.Range(256, 512);
+            // Reward is levelexp times value; with levelexp 2 and value 300 this adds 600 gold.
             Globals.GetComponent<Globals>().gold = Globals.GetComponent<Globals>().gold + Mathf.RoundToInt(Globals.GetComponent<Globals>().levelexp * value);
             // The prefab text is set before the copies below are made, so each new label shows
             // this amount.

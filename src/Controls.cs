@@ -311,8 +311,7 @@ public class Controls : MonoBehaviour {
            
             if (Input.GetKeyDown("b"))
             {
-                int variablelevel = 0;
-                variablelevel = UnityEngine.Random.Range(1, 200);         
+                int variablelevel = UnityEngine.Random.Range(1, 200);         
                 Globals.GetComponent<Globals>().gold = Globals.GetComponent<Globals>().gold + Mathf.RoundToInt(Globals.GetComponent<Globals>().levelexp * (variablelevel));
                 popuptext.GetComponent<TextMesh>().text = "+" + Mathf.RoundToInt(Globals.GetComponent<Globals>().levelexp * (variablelevel));
                 popuptext.GetComponent<TextMesh>().color = Color.yellow;
@@ -493,8 +492,7 @@ public class Controls : MonoBehaviour {
 
     public void goldcode()
     {
-        int variablelevel = 0;
-        variablelevel = UnityEngine.Random.Range(1, 200);
+        int variablelevel = UnityEngine.Random.Range(1, 200);
         
         int targetlevelrange = UnityEngine.Random.Range(1, 16);
         // Gold gained is 1..15 plus levelexp times a random 1..199, rounded.
@@ -1073,25 +1071,24 @@ public class Controls : MonoBehaviour {
         }
 
         if (attack) {
-			GameObject slashingthing = Slash;
 			// The slash is red with the dagger and green without it.
 			if (PlayerPrefs.GetInt("daggeritem") == 1) {
-				slashingthing.GetComponent<SpriteRenderer> ().color = Color.red;
+				Slash.GetComponent<SpriteRenderer> ().color = Color.red;
 			} else if (PlayerPrefs.GetInt ("daggeritem") == 0) {
-				slashingthing.GetComponent<SpriteRenderer> ().color = Color.green;
+				Slash.GetComponent<SpriteRenderer> ().color = Color.green;
 			}
 			GetComponent<Animator> ().SetBool ("attack", true);
 			if (faceing == "up") {
-				Instantiate (slashingthing, new Vector2 (transform.position.x, transform.position.y + 8), Quaternion.Euler (0f, 0f, 90f));
+				Instantiate (Slash, new Vector2 (transform.position.x, transform.position.y + 8), Quaternion.Euler (0f, 0f, 90f));
 			}
 			if (faceing == "down") {
-				Instantiate (slashingthing, new Vector2 (transform.position.x, transform.position.y - 16), Quaternion.Euler (0f, 0f, -90f));
+				Instantiate (Slash, new Vector2 (transform.position.x, transform.position.y - 16), Quaternion.Euler (0f, 0f, -90f));
 			}
 			if (faceing == "left") {
-				Instantiate (slashingthing, new Vector2 (transform.position.x - 8, transform.position.y), Quaternion.Euler (0f, 0f, 180f));
+				Instantiate (Slash, new Vector2 (transform.position.x - 8, transform.position.y), Quaternion.Euler (0f, 0f, 180f));
 			}
 			if (faceing == "right") {
-				Instantiate (slashingthing, new Vector2 (transform.position.x + 16, transform.position.y - 8), Quaternion.Euler (0f, 0f, 0f));
+				Instantiate (Slash, new Vector2 (transform.position.x + 16, transform.position.y - 8), Quaternion.Euler (0f, 0f, 0f));
 			}
 			// attack is a one-frame trigger; the slash spawns once per hit.
 			attack = false;

@@ -289,12 +289,9 @@ public class Hag : MonoBehaviour {
 		tempHagGold = Globals.GetComponent<Globals> ().goldhag;
 		//While the Players Gold amount is greater than Level Exp * level exp, move gold to the hag each frame
 		if (Globals.GetComponent<Globals> ().gold > Globals.GetComponent<Globals> ().levelexp * Globals.GetComponent<Globals> ().levelexp) {
-			int convertgold = 1;
-			if (convertgold == 1) {
-				// For example, targetgold 100 gives a step of 2 coins per frame. The step can
-				// overshoot the threshold by up to step minus 1 coins.
-				convertgold = Mathf.RoundToInt (Globals.GetComponent<Globals> ().targetgold * 0.01f + 1.0f);
-			}
+			// For example, targetgold 100 gives a step of 2 coins per frame. The step can
+			// overshoot the threshold by up to step minus 1 coins.
+			int convertgold = Mathf.RoundToInt (Globals.GetComponent<Globals> ().targetgold * 0.01f + 1.0f);
 			Globals.GetComponent<Globals> ().gold = Globals.GetComponent<Globals> ().gold - convertgold;
 			Globals.GetComponent<Globals> ().goldhag = Globals.GetComponent<Globals> ().goldhag + convertgold;
 			//If the coin sound is not already playing

@@ -242,118 +242,91 @@ public class Main : MonoBehaviour {
 		// tiers are checked in ascending order, so when several thresholds are met in one frame,
 		// the last one checked sets the stat.
 		if (Globals.GetComponent<Globals> ().stealamount >= 30 && PlayerPrefs.GetInt ("coinachievement") == 0) {
-			bool uhh = true;
-			if (uhh == true) {
-				Globals.GetComponent<Globals> ().steal = 10;
-				PlayerPrefs.SetInt ("coinachievement", 1);
-				GameObject.Find ("grid").GetComponent<Image> ().color  = Color.white;
-				talentscaleup ();
+			Globals.GetComponent<Globals> ().steal = 10;
+			PlayerPrefs.SetInt ("coinachievement", 1);
+			GameObject.Find ("grid").GetComponent<Image> ().color  = Color.white;
+			talentscaleup ();
 
 
-				// A value of 100.0 reports the achievement as complete. The callback ignores the
-				// result. The saved flag above is already set whatever the outcome, so this report
-				// is not sent again for this save.
-				Social.ReportProgress(ThiefPrincessTest.achievement_thief, 100.0, (bool success) => {
-				});
-			}
+			// A value of 100.0 reports the achievement as complete. The callback ignores the
+			// result. The saved flag above is already set whatever the outcome, so this report
+			// is not sent again for this save.
+			Social.ReportProgress(ThiefPrincessTest.achievement_thief, 100.0, (bool success) => {
+			});
 		}
 		if (Globals.GetComponent<Globals> ().stealamount >= 90 && PlayerPrefs.GetInt ("placeholderachievement1") == 0) {
-			bool uhh = true;
-			if (uhh == true) {
-				Globals.GetComponent<Globals> ().steal = 15;
-				PlayerPrefs.SetInt ("placeholderachievement1", 1);
-				GameObject.Find ("grid (1)").GetComponent<Image> ().color  = Color.white;
-				talentscaleup ();
+			Globals.GetComponent<Globals> ().steal = 15;
+			PlayerPrefs.SetInt ("placeholderachievement1", 1);
+			GameObject.Find ("grid (1)").GetComponent<Image> ().color  = Color.white;
+			talentscaleup ();
 
 
-				Social.ReportProgress(ThiefPrincessTest.achievement_thief_2, 100.0, (bool success) => {
-				});
-			}
+			Social.ReportProgress(ThiefPrincessTest.achievement_thief_2, 100.0, (bool success) => {
+			});
 		}
 		if (Globals.GetComponent<Globals> ().stealamount >= 120 && PlayerPrefs.GetInt ("placeholderachievement2") == 0) {
-			bool uhh = true;
-			if (uhh == true) {
-				Globals.GetComponent<Globals> ().steal = 20;
-				PlayerPrefs.SetInt ("placeholderachievement2", 1);
-				GameObject.Find ("grid (2)").GetComponent<Image> ().color  = Color.white;
-				talentscaleup ();
+			Globals.GetComponent<Globals> ().steal = 20;
+			PlayerPrefs.SetInt ("placeholderachievement2", 1);
+			GameObject.Find ("grid (2)").GetComponent<Image> ().color  = Color.white;
+			talentscaleup ();
 
 
-				Social.ReportProgress(ThiefPrincessTest.achievement_thief_3, 100.0, (bool success) => {
-				});
-			}
+			Social.ReportProgress(ThiefPrincessTest.achievement_thief_3, 100.0, (bool success) => {
+			});
 		}
 		if (Globals.GetComponent<Globals> ().critamount >= 5 && PlayerPrefs.GetInt ("placeholderachievement3") == 0) {
-			bool uhh = true;
-			if (uhh == true) {
-				Globals.GetComponent<Globals> ().sneakattack = 15;
-				PlayerPrefs.SetInt ("placeholderachievement3", 1);
-				GameObject.Find ("grid (5)").GetComponent<Image> ().color  = Color.white;
-				talentscaleup ();
+			Globals.GetComponent<Globals> ().sneakattack = 15;
+			PlayerPrefs.SetInt ("placeholderachievement3", 1);
+			GameObject.Find ("grid (5)").GetComponent<Image> ().color  = Color.white;
+			talentscaleup ();
 
-				Social.ReportProgress(ThiefPrincessTest.achievement_critical, 100.0, (bool success) => {
-				});
-			}
+			Social.ReportProgress(ThiefPrincessTest.achievement_critical, 100.0, (bool success) => {
+			});
 		}
 		if (Globals.GetComponent<Globals> ().critamount >= 15 && PlayerPrefs.GetInt ("placeholderachievement4") == 0) {
-			bool uhh = true;
-			if (uhh == true) {
-				Globals.GetComponent<Globals> ().sneakattack = 20;
-				PlayerPrefs.SetInt ("placeholderachievement4", 1);
-				GameObject.Find ("grid (4)").GetComponent<Image> ().color  = Color.white;
-				talentscaleup ();
+			Globals.GetComponent<Globals> ().sneakattack = 20;
+			PlayerPrefs.SetInt ("placeholderachievement4", 1);
+			GameObject.Find ("grid (4)").GetComponent<Image> ().color  = Color.white;
+			talentscaleup ();
 
-				Social.ReportProgress(ThiefPrincessTest.achievement_critical_2, 100.0, (bool success) => {
-				});
-			}
+			Social.ReportProgress(ThiefPrincessTest.achievement_critical_2, 100.0, (bool success) => {
+			});
 		}
 		if (Globals.GetComponent<Globals> ().critamount >= 20 && PlayerPrefs.GetInt ("placeholderachievement5") == 0) {
-			bool uhh = true;
-			if (uhh == true) {
-				Globals.GetComponent<Globals> ().sneakattack = 25;
-				PlayerPrefs.SetInt ("placeholderachievement5", 1);
-				GameObject.Find ("grid (3)").GetComponent<Image> ().color  = Color.white;
-				talentscaleup ();
+			Globals.GetComponent<Globals> ().sneakattack = 25;
+			PlayerPrefs.SetInt ("placeholderachievement5", 1);
+			GameObject.Find ("grid (3)").GetComponent<Image> ().color  = Color.white;
+			talentscaleup ();
 
-				Social.ReportProgress(ThiefPrincessTest.achievement_critical_3, 100.0, (bool success) => {
-				});
-			}
+			Social.ReportProgress(ThiefPrincessTest.achievement_critical_3, 100.0, (bool success) => {
+			});
 		}
 		if (Globals.GetComponent<Globals> ().dodgeamount >= 5 && PlayerPrefs.GetInt ("placeholderachievement6") == 0) {
-			bool uhh = true;
-			if (uhh == true) {
-				Globals.GetComponent<Globals> ().dodge = 30;
-				PlayerPrefs.SetInt ("placeholderachievement6", 1);
-				GameObject.Find ("grid (6)").GetComponent<Image> ().color  = Color.white;
-				talentscaleup ();
+			Globals.GetComponent<Globals> ().dodge = 30;
+			PlayerPrefs.SetInt ("placeholderachievement6", 1);
+			GameObject.Find ("grid (6)").GetComponent<Image> ().color  = Color.white;
+			talentscaleup ();
 
-				Social.ReportProgress(ThiefPrincessTest.achievement_dodge, 100.0, (bool success) => {
-				});
-			}
+			Social.ReportProgress(ThiefPrincessTest.achievement_dodge, 100.0, (bool success) => {
+			});
 		}
 		if (Globals.GetComponent<Globals> ().dodgeamount >= 15 && PlayerPrefs.GetInt ("placeholderachievement7") == 0) {
-			bool uhh = true;
-			if (uhh == true) {
-				Globals.GetComponent<Globals> ().dodge = 35;
-				PlayerPrefs.SetInt ("placeholderachievement7", 1);
-				GameObject.Find ("grid (7)").GetComponent<Image> ().color  = Color.white;
-				talentscaleup ();
+			Globals.GetComponent<Globals> ().dodge = 35;
+			PlayerPrefs.SetInt ("placeholderachievement7", 1);
+			GameObject.Find ("grid (7)").GetComponent<Image> ().color  = Color.white;
+			talentscaleup ();
 
-				Social.ReportProgress(ThiefPrincessTest.achievement_dodge_2, 100.0, (bool success) => {
-				});
-			}
+			Social.ReportProgress(ThiefPrincessTest.achievement_dodge_2, 100.0, (bool success) => {
+			});
 		}
 		if (Globals.GetComponent<Globals> ().dodgeamount >= 20 && PlayerPrefs.GetInt ("placeholderachievement8") == 0) {
-			bool uhh = true;
-			if (uhh == true) {
-				Globals.GetComponent<Globals> ().dodge = 40;
-				PlayerPrefs.SetInt ("placeholderachievement8", 1);
-				GameObject.Find ("grid (8)").GetComponent<Image> ().color  = Color.white;
-				talentscaleup ();
+			Globals.GetComponent<Globals> ().dodge = 40;
+			PlayerPrefs.SetInt ("placeholderachievement8", 1);
+			GameObject.Find ("grid (8)").GetComponent<Image> ().color  = Color.white;
+			talentscaleup ();
 
-				Social.ReportProgress(ThiefPrincessTest.achievement_dodge_3, 100.0, (bool success) => {
-				});
-			}
+			Social.ReportProgress(ThiefPrincessTest.achievement_dodge_3, 100.0, (bool success) => {
+			});
 		}
 
 		// The saved flag is set right after the report, so this runs at most once per save.

@@ -89,11 +89,9 @@ public class PickupTreasure : MonoBehaviour
 
 
             ////The amount of coins given to player after getting the treasure.
-            int cashrandom = 0;
-
             // The int overload of Range excludes the maximum, so the roll is 256 to 511. For
             // example, levelexp 2 with a roll of 300 adds 600 gold.
-            cashrandom = UnityEngine.Random.Range(256, 512);
+            int cashrandom = UnityEngine.Random.Range(256, 512);
             this.Globals.GetComponent<Globals>().gold += Mathf.RoundToInt(this.Globals.GetComponent<Globals>().levelexp * cashrandom);
 
            

@@ -360,11 +360,8 @@ public class Enemy_v2 : MonoBehaviour {
 
 	public void healthbar()
 	{
-		float healthbarwidth;
-		float hevalue = 1;
-		healthbarwidth = health / maxHealth;
-		hevalue = healthbarwidth;
-		healthBar.transform.localScale = new Vector3(hevalue,healthBar.transform.localScale.y,healthBar.transform.localScale.z);
+		float healthbarwidth = health / maxHealth;
+		healthBar.transform.localScale = new Vector3(healthbarwidth,healthBar.transform.localScale.y,healthBar.transform.localScale.z);
 	}
 
 
