@@ -413,8 +413,8 @@ public class Controls : MonoBehaviour {
         {
             // Mode 1 fades the material alpha toward aValue over aTime seconds while fading is
             // set; mode 2 snaps it back to full.
-            Color currentamount = transform.GetComponent<SpriteRenderer>().material.color;
-            float alpha = currentamount.a;
+            Color color = transform.GetComponent<SpriteRenderer>().material.color;
+            float alpha = color.a;
             if (fading == true)
             {
                 for (float t = 0.0f; t < 1.0f; t += Time.deltaTime / aTime)
@@ -437,9 +437,9 @@ public class Controls : MonoBehaviour {
     }
 
 	public void stealth(){
-		Color currentAmount = GetComponent<SpriteRenderer>().material.color;
-		currentAmount.a = 0f;
-		GetComponent<SpriteRenderer>().material.color = currentAmount;
+		Color color = GetComponent<SpriteRenderer>().material.color;
+		color.a = 0f;
+		GetComponent<SpriteRenderer>().material.color = color;
 		// Stealth hides the sprite fully (alpha 0) and tells Globals via sneak.
 		stealthed = true;
 		Globals.GetComponent<Globals> ().sneak = true;
@@ -456,9 +456,9 @@ public class Controls : MonoBehaviour {
 	public void unstealth(){
         // Unstealth restores full alpha and lets enemies react.
         stealthenemymove = true;
-        Color currentAmount = GetComponent<SpriteRenderer>().material.color;
-		currentAmount.a = 1f;
-		GetComponent<SpriteRenderer>().material.color = currentAmount;
+        Color color = GetComponent<SpriteRenderer>().material.color;
+		color.a = 1f;
+		GetComponent<SpriteRenderer>().material.color = color;
 		stealthed = false;
 		Globals.GetComponent<Globals> ().sneak = false;
 		stealthsprite = true;
@@ -523,11 +523,11 @@ public class Controls : MonoBehaviour {
             popuptext.GetComponent<TextMesh>().color = Color.green;
             popuptextoutline.GetComponent<TextMesh>().text = "+" + 1;
             Globals.GetComponent<Globals>().poison = Globals.GetComponent<Globals>().poison + 1;
-            Color currentamount = popuptextoutline.GetComponent<TextMesh>().color;
-            currentamount.r = 0f;
-            currentamount.b = 0f;
-            currentamount.g = 0.4666f;
-            popuptextoutline.GetComponent<TextMesh>().color = currentamount;
+            Color color = popuptextoutline.GetComponent<TextMesh>().color;
+            color.r = 0f;
+            color.b = 0f;
+            color.g = 0.4666f;
+            popuptextoutline.GetComponent<TextMesh>().color = color;
             // The HUD potion icon pops to 6 and shrinks back in invisscaledown.
             GameObject.Find("Potion").transform.localScale = new Vector3(6, 6, 1);
             Instantiate(potion, new Vector3(transform.position.x - 7, transform.position.y + 10, transform.position.z), transform.rotation);
@@ -542,11 +542,11 @@ public class Controls : MonoBehaviour {
         popuptext.GetComponent<TextMesh>().text = "+" + 1;
         popuptext.GetComponent<TextMesh>().color = Color.magenta;
         popuptextoutline.GetComponent<TextMesh>().text = "+" + 1;
-        Color currentamount = popuptextoutline.GetComponent<TextMesh>().color;
-        currentamount.r = 0.1333f;
-        currentamount.b = 0.2f;
-        currentamount.g = 0f;
-        popuptextoutline.GetComponent<TextMesh>().color = currentamount;
+        Color color = popuptextoutline.GetComponent<TextMesh>().color;
+        color.r = 0.1333f;
+        color.b = 0.2f;
+        color.g = 0f;
+        popuptextoutline.GetComponent<TextMesh>().color = color;
         GameObject.Find("Invispotion").transform.localScale = new Vector3(6, 6, 1);
         Globals.GetComponent<Globals>().invispotion = Globals.GetComponent<Globals>().invispotion + 1;
         Instantiate(invispotion, new Vector3(transform.position.x - 7, transform.position.y + 10, transform.position.z), transform.rotation);
@@ -562,11 +562,11 @@ public class Controls : MonoBehaviour {
         popuptextoutline.GetComponent<TextMesh>().text = "+" + 1;
         Instantiate(blood, new Vector3(transform.position.x - 7, transform.position.y + 20, transform.position.z), transform.rotation);
         popuptext.GetComponent<TextMesh>().color = Color.red;
-        Color currentamount = popuptextoutline.GetComponent<TextMesh>().color;
-        currentamount.r = 0.302f;
-        currentamount.b = 0f;
-        currentamount.g = 0f;
-        popuptextoutline.GetComponent<TextMesh>().color = currentamount;
+        Color color = popuptextoutline.GetComponent<TextMesh>().color;
+        color.r = 0.302f;
+        color.b = 0f;
+        color.g = 0f;
+        popuptextoutline.GetComponent<TextMesh>().color = color;
         Instantiate(popuptext, new Vector3(transform.position.x, transform.position.y + 24, transform.position.z), transform.rotation);
         Instantiate(popuptextoutline, new Vector3(transform.position.x, transform.position.y + 24, transform.position.z), transform.rotation);
         print("healthrecieved");
@@ -581,12 +581,12 @@ public class Controls : MonoBehaviour {
         }
         else
         {
-            Vector3 currentLevel = GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale;
-            currentLevel.x = GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale.x - 0.5f;
-            GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale = currentLevel;
-            Vector3 currentLevel2 = GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale;
-            currentLevel2.y = GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale.y - 0.5f;
-            GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale = currentLevel2;
+            Vector3 currentScale = GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale;
+            currentScale.x = GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale.x - 0.5f;
+            GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale = currentScale;
+            Vector3 currentScale2 = GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale;
+            currentScale2.y = GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale.y - 0.5f;
+            GameObject.Find("Invispotion").GetComponent<RectTransform>().localScale = currentScale2;
         }
 
         if (GameObject.Find("Potion").transform.localScale == new Vector3(4, 4, 1))
@@ -594,12 +594,12 @@ public class Controls : MonoBehaviour {
         }
         else
         {
-            Vector3 currentLevel = GameObject.Find("Potion").GetComponent<RectTransform>().localScale;
-            currentLevel.x = GameObject.Find("Potion").GetComponent<RectTransform>().localScale.x - 0.5f;
-            GameObject.Find("Potion").GetComponent<RectTransform>().localScale = currentLevel;
-            Vector3 currentLevel2 = GameObject.Find("Potion").GetComponent<RectTransform>().localScale;
-            currentLevel2.y = GameObject.Find("Potion").GetComponent<RectTransform>().localScale.y - 0.5f;
-            GameObject.Find("Potion").GetComponent<RectTransform>().localScale = currentLevel2;
+            Vector3 currentScale = GameObject.Find("Potion").GetComponent<RectTransform>().localScale;
+            currentScale.x = GameObject.Find("Potion").GetComponent<RectTransform>().localScale.x - 0.5f;
+            GameObject.Find("Potion").GetComponent<RectTransform>().localScale = currentScale;
+            Vector3 currentScale2 = GameObject.Find("Potion").GetComponent<RectTransform>().localScale;
+            currentScale2.y = GameObject.Find("Potion").GetComponent<RectTransform>().localScale.y - 0.5f;
+            GameObject.Find("Potion").GetComponent<RectTransform>().localScale = currentScale2;
         }
         // The pause button shrinks by 0.05 per frame back to 2.
         if (GameObject.Find("PauseButton").transform.localScale == new Vector3(2, 2, 1))
@@ -607,12 +607,12 @@ public class Controls : MonoBehaviour {
         }
         else
         {
-            Vector3 currentLevel = GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale;
-            currentLevel.x = GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale.x - 0.05f;
-            GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale = currentLevel;
-            Vector3 currentLevel2 = GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale;
-            currentLevel2.y = GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale.y - 0.05f;
-            GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale = currentLevel2;
+            Vector3 currentScale = GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale;
+            currentScale.x = GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale.x - 0.05f;
+            GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale = currentScale;
+            Vector3 currentScale2 = GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale;
+            currentScale2.y = GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale.y - 0.05f;
+            GameObject.Find("PauseButton").GetComponent<RectTransform>().localScale = currentScale2;
         }
     }
 
@@ -739,11 +739,11 @@ public class Controls : MonoBehaviour {
                 Instantiate(Crit, collidedEnemy.transform.position, transform.rotation);
                 GetComponent<CameraShake>().addShake(1);
                 popuptext.GetComponent<TextMesh>().color = Color.red;
-                Color currentamount = popuptextoutline.GetComponent<TextMesh>().color;
-                currentamount.r = 0.302f;
-                currentamount.b = 0f;
-                currentamount.g = 0f;
-                popuptextoutline.GetComponent<TextMesh>().color = currentamount;
+                Color color = popuptextoutline.GetComponent<TextMesh>().color;
+                color.r = 0.302f;
+                color.b = 0f;
+                color.g = 0f;
+                popuptextoutline.GetComponent<TextMesh>().color = color;
                 Instantiate(popuptext, new Vector3(collidedEnemy.transform.position.x - 11, collidedEnemy.transform.position.y + 24, collidedEnemy.transform.position.z), collidedEnemy.transform.rotation);
                 Instantiate(popuptextoutline, new Vector3(collidedEnemy.transform.position.x - 11, collidedEnemy.transform.position.y + 24, collidedEnemy.transform.position.z), collidedEnemy.transform.rotation);
                 collidedEnemy.GetComponent<SpriteRenderer>().material = collidedEnemy.gameObject.GetComponent<Enemy_v2>().normalmat;
@@ -787,11 +787,11 @@ public class Controls : MonoBehaviour {
                 Instantiate(slashed, collidedEnemy.transform.position, transform.rotation);
                 GetComponent<CameraShake>().addShake(1);
                 popuptext.GetComponent<TextMesh>().color = Color.white;
-                Color currentamount = popuptextoutline.GetComponent<TextMesh>().color;
-                currentamount.r = 0.25f;
-                currentamount.b = 0.25f;
-                currentamount.g = 0.25f;
-                popuptextoutline.GetComponent<TextMesh>().color = currentamount;
+                Color color = popuptextoutline.GetComponent<TextMesh>().color;
+                color.r = 0.25f;
+                color.b = 0.25f;
+                color.g = 0.25f;
+                popuptextoutline.GetComponent<TextMesh>().color = color;
                 Instantiate(popuptext, new Vector3(collidedEnemy.transform.position.x - 4, collidedEnemy.transform.position.y + 24, collidedEnemy.transform.position.z), collidedEnemy.transform.rotation);
                 Instantiate(popuptextoutline, new Vector3(collidedEnemy.transform.position.x - 4, collidedEnemy.transform.position.y + 24, collidedEnemy.transform.position.z), collidedEnemy.transform.rotation);
                 collidedEnemy.GetComponent<SpriteRenderer>().material = collidedEnemy.gameObject.GetComponent<Enemy_v2>().normalmat;
@@ -930,13 +930,13 @@ public class Controls : MonoBehaviour {
 
     void gameovereffectthing()
     {
-        GameObject objectsoftheworld = Instantiate(gameovereffect, new Vector3(GameObject.Find("GameOver").gameObject.transform.position.x, GameObject.Find("GameOver").gameObject.transform.position.y,
+        GameObject effect = Instantiate(gameovereffect, new Vector3(GameObject.Find("GameOver").gameObject.transform.position.x, GameObject.Find("GameOver").gameObject.transform.position.y,
             GameObject.Find("GameOver").gameObject.transform.position.z),
             GameObject.Find("GameOver").gameObject.transform.rotation);
-        objectsoftheworld.transform.SetParent(GameObject.Find("GuiCanvas").transform, true);
+        effect.transform.SetParent(GameObject.Find("GuiCanvas").transform, true);
         // Moving the copy to the first sibling draws it behind the rest of the GUI canvas.
-        objectsoftheworld.transform.SetAsFirstSibling();
-        objectsoftheworld.transform.localScale = new Vector3(1, 1, 1);
+        effect.transform.SetAsFirstSibling();
+        effect.transform.localScale = new Vector3(1, 1, 1);
     }
 
     void gameovereffectthingdelete()

@@ -34,7 +34,7 @@ public class Hag : MonoBehaviour {
 	public GameObject hagtext;
 	public GameObject youwin;
 
-	List<string> talkingtext;
+	List<string> enemytypes;
 	string[] treasuretext;
 	string[] hagphrasebeginning;
 	string[] goldhagphrases;
@@ -58,7 +58,7 @@ public class Hag : MonoBehaviour {
 		sortingOrder = (int)transform.position.y;
 		sprite.sortingOrder = -sortingOrder;
 
-		talkingtext = new List<string> () {
+		enemytypes = new List<string> () {
 			"skeleton",
 			"frog",
 			"jelly",
@@ -96,7 +96,7 @@ public class Hag : MonoBehaviour {
 		textbox.SetActive (false);
 		// The list can shrink to one entry, but it is never empty, because all four flags set
 		// clears them first.
-		enemytyptext = talkingtext[UnityEngine.Random.Range(0, talkingtext.Count)];
+		enemytyptext = enemytypes[UnityEngine.Random.Range(0, enemytypes.Count)];
 		treasuretypetext = treasuretext[UnityEngine.Random.Range(0, treasuretext.Length)];
 		hagphrasebeginningtext = hagphrasebeginning [UnityEngine.Random.Range (0, hagphrasebeginning.Length)];
 		goldhagphrasestext = goldhagphrases [UnityEngine.Random.Range (0, goldhagphrases.Length)];
@@ -126,16 +126,16 @@ public class Hag : MonoBehaviour {
 			PlayerPrefs.SetInt ("wrathlevel", 0);
 		}
 		if (PlayerPrefs.GetInt ("froglevel") == 1) {
-			talkingtext.Remove ("frog");
+			enemytypes.Remove ("frog");
 		}
 		if (PlayerPrefs.GetInt ("skeletonlevel") == 1) {
-			talkingtext.Remove ("skeleton");
+			enemytypes.Remove ("skeleton");
 		}
 		if (PlayerPrefs.GetInt ("jellylevel") == 1) {
-			talkingtext.Remove ("jelly");
+			enemytypes.Remove ("jelly");
 		}
 		if (PlayerPrefs.GetInt ("wrathlevel") == 1) {
-			talkingtext.Remove ("wrath");
+			enemytypes.Remove ("wrath");
 		}
 	}
 

@@ -65,9 +65,9 @@ public class Enemy_v2 : MonoBehaviour {
 		GetComponent<SpriteRenderer>().material.SetFloat("_GreenFlash",1);
 		// popuptext is a template, so its text and colour are set before Instantiate and the copy
 		// inherits them.
-		var textmeshpro = GameObject.Find("player(Clone)").GetComponent<Controls>().popuptext;
-		textmeshpro.GetComponent<TextMesh>().color = Color.green;
-		textmeshpro.GetComponent<TextMesh>().text = "Poisoned";
+		var popuptext = GameObject.Find("player(Clone)").GetComponent<Controls>().popuptext;
+		popuptext.GetComponent<TextMesh>().color = Color.green;
+		popuptext.GetComponent<TextMesh>().text = "Poisoned";
 
 
 		Instantiate(GameObject.Find("player(Clone)").GetComponent<Controls>().popuptext,new Vector3(transform.position.x-18f,transform.position.y+14f,transform.position.z), transform.rotation);
